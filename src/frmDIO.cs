@@ -655,6 +655,7 @@ namespace lanteto.IO.Digital
 		private void leggiFileDIO(string nFile)
 		{	char sep = '\t';
 			int i;
+			FileStream leggiFile = null;
             try
 			{OpenFileDialog openFileDialog1 = new OpenFileDialog();
 			 if (nFile == "")
@@ -668,7 +669,7 @@ namespace lanteto.IO.Digital
 				}
 			 pNomeFile = nFile;
 			 Encoding utfCode = Encoding.UTF8;
-			 FileStream leggiFile = new FileStream(nFile,FileMode.Open,FileAccess.Read,FileShare.Read);
+			 leggiFile = new FileStream(nFile,FileMode.Open,FileAccess.Read,FileShare.Read);
 			 long lunghezzaFile = leggiFile.Length;
 			 StreamReader readerFile = new StreamReader(leggiFile,utfCode,true);
 			 string linea =readerFile.ReadLine();			// lettura della prima linea, che indica la grandezza del buffer I/O
@@ -718,7 +719,9 @@ namespace lanteto.IO.Digital
             readerFile.Close();
 			}
             catch			// Riempimento con bit non utilizzati
-			{ if (nFile != "")
+			{ if (leggiFile != null)
+				leggiFile.Close();
+			  if (nFile != "")
                 MessageBox.Show("Il file " + nFile + " non è leggibile", "Errore nel formato del file", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			  // Any failure, including a cancelled dialog that leaves the file name empty, resets
 			  // all 120 channels to unused inputs. It also sets nMaxCanali to the full 120, so
