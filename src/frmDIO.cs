@@ -74,10 +74,10 @@ namespace lanteto.IO.Digital
 		private System.Windows.Forms.MenuItem mnuLPT2;
 		private System.Windows.Forms.MenuItem mnuLPT3;
 		private System.Windows.Forms.Button btnChange;
-		private System.Windows.Forms.MenuItem menuItem1;
-		private System.Windows.Forms.MenuItem menuItem2;
-		private System.Windows.Forms.MenuItem menuItem3;
-		private System.Windows.Forms.MenuItem menuItem4;
+		private System.Windows.Forms.MenuItem mnuK8055_0;
+		private System.Windows.Forms.MenuItem mnuNone;
+		private System.Windows.Forms.MenuItem mnuK8055_1;
+		private System.Windows.Forms.MenuItem mnuSimulazione;
 		
 		#region Costruzioni
 		public frmDIO()
@@ -180,17 +180,17 @@ namespace lanteto.IO.Digital
 			this.toolTip1 = new System.Windows.Forms.ToolTip(this.components);
 			this.mainMenu1 = new System.Windows.Forms.MainMenu(this.components);
 			this.mnuHardware = new System.Windows.Forms.MenuItem();
-			this.menuItem2 = new System.Windows.Forms.MenuItem();
+			this.mnuNone = new System.Windows.Forms.MenuItem();
 			this.mnuLPT1 = new System.Windows.Forms.MenuItem();
 			this.mnuLPT2 = new System.Windows.Forms.MenuItem();
 			this.mnuLPT3 = new System.Windows.Forms.MenuItem();
-			this.menuItem1 = new System.Windows.Forms.MenuItem();
-			this.menuItem3 = new System.Windows.Forms.MenuItem();
+			this.mnuK8055_0 = new System.Windows.Forms.MenuItem();
+			this.mnuK8055_1 = new System.Windows.Forms.MenuItem();
 			this.mnuAbout = new System.Windows.Forms.MenuItem();
 			this.lblBaseAddr = new System.Windows.Forms.Label();
 			this.txtBaseAddress = new System.Windows.Forms.TextBox();
 			this.btnChange = new System.Windows.Forms.Button();
-			this.menuItem4 = new System.Windows.Forms.MenuItem();
+			this.mnuSimulazione = new System.Windows.Forms.MenuItem();
 			((System.ComponentModel.ISupportInitialize)(this.picLEDrossoON)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.picLEDrossoOFF)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.picSwitchON)).BeginInit();
@@ -401,20 +401,20 @@ namespace lanteto.IO.Digital
 			// 
 			this.mnuHardware.Index = 0;
 			this.mnuHardware.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
-            this.menuItem2,
+            this.mnuNone,
             this.mnuLPT1,
             this.mnuLPT2,
             this.mnuLPT3,
-            this.menuItem1,
-            this.menuItem3,
-            this.menuItem4});
+            this.mnuK8055_0,
+            this.mnuK8055_1,
+            this.mnuSimulazione});
 			this.mnuHardware.Text = "&Hardware";
 			// 
-			// menuItem2
+			// mnuNone
 			// 
-			this.menuItem2.Index = 0;
-			this.menuItem2.Text = "None";
-			this.menuItem2.Click += new System.EventHandler(this.menuItem2_Click);
+			this.mnuNone.Index = 0;
+			this.mnuNone.Text = "None";
+			this.mnuNone.Click += new System.EventHandler(this.mnuNone_Click);
 			// 
 			// mnuLPT1
 			// 
@@ -434,17 +434,17 @@ namespace lanteto.IO.Digital
 			this.mnuLPT3.Text = "LPT3 (Ox3BC)";
 			this.mnuLPT3.Click += new System.EventHandler(this.mnuLPT3_Click);
 			// 
-			// menuItem1
+			// mnuK8055_0
 			// 
-			this.menuItem1.Index = 4;
-			this.menuItem1.Text = "K8055 (0)";
-			this.menuItem1.Click += new System.EventHandler(this.menuItem1_Click);
+			this.mnuK8055_0.Index = 4;
+			this.mnuK8055_0.Text = "K8055 (0)";
+			this.mnuK8055_0.Click += new System.EventHandler(this.mnuK8055_0_Click);
 			// 
-			// menuItem3
+			// mnuK8055_1
 			// 
-			this.menuItem3.Index = 5;
-			this.menuItem3.Text = "K8055 (1)";
-			this.menuItem3.Click += new System.EventHandler(this.menuItem3_Click);
+			this.mnuK8055_1.Index = 5;
+			this.mnuK8055_1.Text = "K8055 (1)";
+			this.mnuK8055_1.Click += new System.EventHandler(this.mnuK8055_1_Click);
 			// 
 			// mnuAbout
 			// 
@@ -481,11 +481,11 @@ namespace lanteto.IO.Digital
 			this.btnChange.Visible = false;
 			this.btnChange.Click += new System.EventHandler(this.btnChange_Click);
 			// 
-			// menuItem4
+			// mnuSimulazione
 			// 
-			this.menuItem4.Index = 6;
-			this.menuItem4.Text = "Simulazione";
-			this.menuItem4.Click += new System.EventHandler(this.menuItem4_Click);
+			this.mnuSimulazione.Index = 6;
+			this.mnuSimulazione.Text = "Simulazione";
+			this.mnuSimulazione.Click += new System.EventHandler(this.mnuSimulazione_Click);
 			// 
 			// frmDIO
 			// 
@@ -1073,26 +1073,26 @@ namespace lanteto.IO.Digital
             Hardware = new LPTio(StatoCanali, txtBaseAddress.Text);
 		}
 
-		private void menuItem1_Click(object sender, System.EventArgs e)
+		private void mnuK8055_0_Click(object sender, System.EventArgs e)
 		{
             Hardware = new K8055DIO(StatoCanali);
             txtBaseAddress.Text = "K8055-0";
 		}
 
-		private void menuItem2_Click(object sender, System.EventArgs e)
+		private void mnuNone_Click(object sender, System.EventArgs e)
 		{
             Hardware = new DigitalDummy(StatoCanali);
             txtBaseAddress.Text = "None";
 		
 		}
 
-		private void menuItem3_Click(object sender, System.EventArgs e)
+		private void mnuK8055_1_Click(object sender, System.EventArgs e)
 		{
 			 Hardware = new K8055DIO(StatoCanali,1);
 			 txtBaseAddress.Text = "K8055-1";
 		}
 
-		private void menuItem4_Click(object sender, System.EventArgs e)
+		private void mnuSimulazione_Click(object sender, System.EventArgs e)
 		{
             Hardware = new SimulIO(StatoCanali);		
 			txtBaseAddress.Text = "n.a.";	
