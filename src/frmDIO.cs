@@ -670,7 +670,6 @@ namespace lanteto.IO.Digital
 			 pNomeFile = nFile;
 			 Encoding utfCode = Encoding.UTF8;
 			 leggiFile = new FileStream(nFile,FileMode.Open,FileAccess.Read,FileShare.Read);
-			 long lunghezzaFile = leggiFile.Length;
 			 StreamReader readerFile = new StreamReader(leggiFile,utfCode,true);
 			 string linea =readerFile.ReadLine();			// lettura della prima linea, che indica la grandezza del buffer I/O
 			 String[] arrItem = linea.Split(sep);			// split con CTRL+i
@@ -681,8 +680,7 @@ namespace lanteto.IO.Digital
 			
 			 for (i=0;i<nMaxControlli;i++)
 			{
-				DigitalChannel bitCorrente = new DigitalChannel();
-				StatoCanali[i] = bitCorrente;
+				StatoCanali[i] = new DigitalChannel();
 				linea = readerFile.ReadLine();
 				// On a missing line arrItem keeps the previous row's fields. A short file
 				// therefore repeats the last channel, unless the header count makes the parse
@@ -704,7 +702,6 @@ namespace lanteto.IO.Digital
 				}
 				else	// Riempimento con bit non utilizzati
 				{
-					StatoCanali[i].Usato        = false;
 					StatoCanali[i].Usato 		= false;
 					StatoCanali[i].Stato 		= false;
 					StatoCanali[i].Colore 		= 0;
@@ -729,8 +726,7 @@ namespace lanteto.IO.Digital
 			  nMaxCanali = nMaxControlli;
 			  for (i=0;i<nMaxControlli;i++)
 			   {
-					DigitalChannel bitCorrente = new DigitalChannel();
-					StatoCanali[i] = bitCorrente;
+					StatoCanali[i] = new DigitalChannel();
 					StatoCanali[i].Usato = false;
 					StatoCanali[i].Stato = false;
 					StatoCanali[i].Colore = 0;
