@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.IO;
 using System.Text;
-using lanteto.IO.Digital;
 
     
 namespace lanteto.IO.Digital
@@ -1047,18 +1046,18 @@ namespace lanteto.IO.Digital
 		{
             // The port base is given in decimal: 888 is 0x378, and the menu text and text box show
             // the hex form.
-            Hardware = new LPTio(StatoCanali, (short)888);
+            Hardware = new LPTio(StatoCanali, 888);
             txtBaseAddress.Text = "0x378";
 		}
 
 		private void mnuLPT2_Click(object sender, System.EventArgs e)
 		{
-            Hardware = new LPTio(StatoCanali, (short)632); // 632:0x278	956:0x3BC
+            Hardware = new LPTio(StatoCanali, 632); // 632:0x278	956:0x3BC
             txtBaseAddress.Text = "0x278";
 		}
 		private void mnuLPT3_Click(object sender, System.EventArgs e)
 		{
-            Hardware = new LPTio(StatoCanali, (short)956);
+            Hardware = new LPTio(StatoCanali, 956);
             txtBaseAddress.Text = "0x3BC";
 		}
 		
